@@ -96,13 +96,14 @@ public static class Host
 		Console.WriteLine("--");
 		foreach (GameObject go in GameObject.scene)
 		{
+			if (!go.activeSelf)
+				continue;
 			Button button = go.GetComponent<Button>();
 			Image image = go.GetComponent<Image>();
 			GUIText text = go.GetComponent<GUIText>();
 			AudioSource music = go.GetComponent<AudioSource>();
 			BulletsShot shots = go.GetComponent<BulletsShot>();
-			if (go.activeSelf)
-				Console.WriteLine(go.name + (button && !button.interactable ? " (locked)" : "") + (image ? " fill " + image.fillAmount : "") + (text ? ": " + text.text : "") + (music && music.isPlaying ? " (music playing)" : "") + (shots ? ", spiders killed: " + shots.SpidersKilled : ""));
+			Console.WriteLine(go.name + (button && !button.interactable ? " (locked)" : "") + (image ? " fill " + image.fillAmount : "") + (text ? ": " + text.text : "") + (music && music.isPlaying ? " (music playing)" : "") + (shots ? ", spiders killed: " + shots.SpidersKilled : ""));
 		}
 	}
 }
