@@ -40,11 +40,11 @@ public class BulletsShot : MonoBehaviour {
 
 	public void Update(){
 		// Add all the types of weapons
-		TotalBulletsShot = (int) TotalBulletsShotDeagle + 
-							(int) TotalBulletsShotMP5KA4 +
-							(int) TotalBulletsShotShotGun  +
-							(int) TotalBulletsShotGrenadeLauncher +
-							(int) TotalBulletsShotRpg;
+		TotalBulletsShot = TotalBulletsShotDeagle + 
+							TotalBulletsShotMP5KA4 +
+							TotalBulletsShotShotGun  +
+							TotalBulletsShotGrenadeLauncher +
+							TotalBulletsShotRpg;
 		// The counters count down, so their sum is negative; flipping the sign shows shots as a
 		// positive number, e.g. counts of -3 and -2 sum to -5, shown as 5.
 		TotalBulletsShot *= -1;
