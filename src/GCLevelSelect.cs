@@ -32,7 +32,7 @@ public class GCLevelSelect : MonoBehaviour {
 
 		GoText_Loading.SetActive(false);
 
-		// Music values other than 1 or 0, such as an unset key reading 0, fall to Stop.
+		// An unset key reads 0 and so stops the music; values other than 1 or 0 leave it as it is.
 		if(PlayerPrefs.GetInt("Music") == 1)
 		{
 			this.gameObject.GetComponent<AudioSource>().Play();
